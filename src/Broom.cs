@@ -1,0 +1,46 @@
+using UnityEngine;
+
+/// <summary>
+/// Shakes a wall block on first trigger contact. Colliders tagged Wall without a WallHealth are
+/// passed over.
+/// </summary>
+public class Broom : MonoBehaviour
+{
+    PlayerMovement playerScript;
+    public bool grabbing = false;
+
+    public GameObject CollisionBox;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        grabbing = false;
+        // Needs an object tagged Player with a PlayerMovement when Start runs, or this throws.
+        playerScript = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerMovement>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.transform.tag == "Wall")
+        {
+            if (collision.GetComponent<WallHealth>())
+            {
+                collision.GetComponent<WallHealth>().Shake();
+            }
+        }
+    }
+
+    private void OnTriggerStay2D(Collider2D collision)
+    {
+        if (collision.transform.tag == "Wall")
+        {
+
+        }
+    }
+}
