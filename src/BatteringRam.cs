@@ -43,6 +43,7 @@ public class BatteringRam : MonoBehaviour
     {
         DetectWAll();
         HandleStates();
+        LimitSpeed();
     }
 
     void DetectWAll()

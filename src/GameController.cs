@@ -263,6 +263,7 @@ public class GameController : MonoBehaviour
                             {
                                 LaunchFireArrow(false, walls[i].pos.x);
                             }
+                            walls[i].ready = false;
                         }
                     }
 

@@ -18,8 +18,7 @@ public class Hitbox : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        
-
+        AssignShit();
     }
 
     // Update is called once per frame

@@ -14,6 +14,7 @@ public class Hurtbox : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        AssignShit();
     }
 
     // Update is called once per frame

@@ -353,7 +353,7 @@ public class PlayerMovement : MonoBehaviour
 
     public void HandleAttacking()
     {
-        if(selectedObject != null && selectedObject != torch)
+        if(selectedObject != null && selectedObject != torch.gameObject)
         {
             if (attack > 0 && !attacking && pulling == false)
             {

@@ -200,14 +200,15 @@ public class WallHealth : MonoBehaviour
             }
         }
 
-        // Health can reach 0 several times; the sound only plays on the first, while the flag and
-        // UI are set each time.
+        // Health can reach 0 several times; the sound and the drain only start on the first, while
+        // the flag and UI are set each time.
         if(currentHealth <= 0)
         {
             images.SetActive(false);
             repairUI.SetActive(true);
             if(!dead)
             {
+                healthBar.deadCount += 1;
                 breaks.Play();
             }
 
@@ -401,14 +402,17 @@ public class WallHealth : MonoBehaviour
                     }
                 }
 
-                // This break path raises no deadCount, and the sound plays even if the block is
-                // already dead.
+                // The sound plays even if the block is already dead.
                 if (transform.position.y <= startPos.y - 1f)
                 {
                     transform.position = new Vector3(transform.position.x, startPos.y, transform.position.z);
                     print("yeah");
                     images.SetActive(false);
                     repairUI.SetActive(true);
+                    if (!dead)
+                    {
+                        healthBar.deadCount += 1;
+                    }
                     dead = true;
                     breaks.Play();
                     if (savedBatteringRam != null)
