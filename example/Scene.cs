@@ -125,7 +125,7 @@ public class Scene
         playerObj.AddComponent<Player>();
         PlayerMovement player = playerObj.AddComponent<PlayerMovement>();
         scene.player = player;
-        player.accel = 10;
+        player.accel = 2.5f;
         player.maxSpeed = 4;
         player.deccel = 0.5f;
         player.animSpeedConst = 0.25f;

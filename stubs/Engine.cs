@@ -8,8 +8,8 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        // Every object in the scene, in creation order.
-        internal static List<GameObject> objects = new List<GameObject>();
+        // Every object in the scene, in creation order; the host reads it, only the engine changes it.
+        public static List<GameObject> objects = new List<GameObject>();
         internal static List<GameObject> doomed = new List<GameObject>();
         static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
         static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();

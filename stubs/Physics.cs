@@ -322,7 +322,15 @@ namespace UnityEngine
                     Engine.Send(pair.Key.Item2.gameObject, "OnTriggerExit2D", pair.Key.Item1);
                 }
             }
-            contacts = now;
+            // A pair that a step back parted is not kept, so the next move into it counts as new.
+            contacts = new Dictionary<(Collider2D, Collider2D), bool>();
+            foreach (KeyValuePair<(Collider2D, Collider2D), bool> pair in now)
+            {
+                if (Overlap(pair.Key.Item1, pair.Key.Item2))
+                {
+                    contacts[pair.Key] = pair.Value;
+                }
+            }
         }
 
         static Collision2D Hit(Collider2D other)
