@@ -9,7 +9,6 @@ public static class Program
 {
     public static void Main()
     {
-        Engine.Reset();
         Scene scene = Scene.Build();
         Engine.Frame();
         Console.WriteLine("Title screen showing: " + scene.titleScreen.activeSelf);
@@ -25,7 +24,8 @@ public static class Program
             }
         }
         Report(scene);
-        Console.WriteLine(scene.creditsScreen.activeSelf ? "Credits screen showing." : "Stopped.");
+        string screen = scene.creditsScreen.activeSelf ? "credits" : scene.controlsScreen.activeSelf ? "controls" : scene.titleScreen.activeSelf ? "title" : "the castle";
+        Console.WriteLine("Showing: " + screen);
     }
 
     // What the screen would show: score, castle health and broken blocks.
