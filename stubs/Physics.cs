@@ -14,7 +14,6 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints2D
     {
-        None = 0,
         FreezePositionX = 1,
         FreezePositionY = 2,
         FreezeRotation = 4,
@@ -143,7 +142,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
         public float distance;
 
         public static implicit operator bool(RaycastHit2D hit)
@@ -179,7 +177,6 @@ namespace UnityEngine
                 {
                     nearest.collider = box;
                     nearest.distance = enter;
-                    nearest.point = origin + d * enter;
                 }
             }
             return nearest;
