@@ -282,7 +282,11 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    started.Add(pair);
+                    // Solid pairs where neither body is dynamic get no message.
+                    if (trigger || Dynamic(a) || Dynamic(b))
+                    {
+                        started.Add(pair);
+                    }
                     // A dynamic body that moved into a solid kinematic or static box goes back and stops.
                     if (!trigger && Dynamic(a) != Dynamic(b))
                     {
@@ -305,7 +309,7 @@ namespace UnityEngine
                     Engine.Send(a.gameObject, isNew ? "OnTriggerEnter2D" : "OnTriggerStay2D", b);
                     Engine.Send(b.gameObject, isNew ? "OnTriggerEnter2D" : "OnTriggerStay2D", a);
                 }
-                else if (isNew && (Dynamic(a.Body()) || Dynamic(b.Body())))
+                else if (isNew)
                 {
                     Engine.Send(a.gameObject, "OnCollisionEnter2D", Hit(b));
                     Engine.Send(b.gameObject, "OnCollisionEnter2D", Hit(a));

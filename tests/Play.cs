@@ -85,11 +85,6 @@ public static class Play
 
     public static int Broken(Scene scene)
     {
-        return scene.Blocks().FindAll(block => block.repairUI.activeSelf).Count;
-    }
-
-    static List<WallHealth> Blocks(this Scene scene)
-    {
-        return new List<WallHealth>(scene.blocks);
+        return Array.FindAll(scene.blocks, block => block.repairUI.activeSelf).Length;
     }
 }
