@@ -24,16 +24,14 @@ public class Claw : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
-    }
-
-    private void FixedUpdate()
-    {
         if (Input.GetKeyDown(KeyCode.R))
         {
             Launch();
         }
+    }
 
+    private void FixedUpdate()
+    {
         if (stuck)
         {
 
@@ -51,7 +49,8 @@ public class Claw : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        if (collision.transform.tag == "Wall")
+        // Only a free claw grabs, and only a block with WallHealth.
+        if (collision.transform.tag == "Wall" && !stuck && collision.gameObject.GetComponent<WallHealth>())
         {
             stuck = true;
 

@@ -44,7 +44,7 @@ public class Firerange : MonoBehaviour
         if (collision.transform.tag == "Wall")
         {
             WallHealth a = collision.GetComponent<WallHealth>();
-            if (onFire)
+            if (onFire && a)
             {
                 a.AddToFireTimer();
             }

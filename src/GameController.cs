@@ -38,8 +38,8 @@ public class GameController : MonoBehaviour
     public WallHealth[] blocks;
 
     /// <summary>
-    /// Per-slot spawn data. ready is set true only in Start, so a slot marked not ready never fires
-    /// again.
+    /// Per-slot spawn data. ready is set true in Start, and again by the slot's block once its
+    /// attacker is gone or it is repaired.
     /// </summary>
     public struct wallTrack
     {
@@ -87,8 +87,11 @@ public class GameController : MonoBehaviour
     void Update()
     {
         // Score is elapsed seconds times two, e.g. 12.7 s shows 25. Before StartGame,
-        // timeGameStart is 0, so it counts from scene load.
-        text.text = "" + (int)((Time.time - timeGameStart) * 2f);
+        // timeGameStart is 0, so it counts from scene load. It stops once the castle has fallen.
+        if (healthBar.health > 0)
+        {
+            text.text = "" + (int)((Time.time - timeGameStart) * 2f);
+        }
 
         if( Input.GetKeyDown(KeyCode.Escape))
         {

@@ -399,6 +399,7 @@ public class WallHealth : MonoBehaviour
                     if (savedBatteringRam != null)
                     {
                         Destroy(savedBatteringRam);
+                        controller.walls[blockIndex].ready = true;
                     }
                 }
 
@@ -432,6 +433,7 @@ public class WallHealth : MonoBehaviour
                     if (savedBatteringRam != null)
                     {
                         Destroy(savedBatteringRam);
+                        controller.walls[blockIndex].ready = true;
                     }
                 }
 
@@ -544,7 +546,7 @@ public class WallHealth : MonoBehaviour
             {
                 if (transform.position.y < startPos.y)
                 {
-                    float y = Mathf.Clamp(transform.position.y, Mathf.NegativeInfinity, startPos.y);
+                    float y = Mathf.Clamp(transform.position.y, startPos.y, Mathf.Infinity);
                     transform.position = new Vector3(transform.position.x, y, transform.position.z);
                     rBody.isKinematic = true;
                     if (savedClaw != null)
@@ -558,6 +560,7 @@ public class WallHealth : MonoBehaviour
                         rBody.constraints = RigidbodyConstraints2D.FreezePositionY;
                         rBody.constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation;
                         grabbed = false;
+                        controller.walls[blockIndex].ready = true;
                     }
                 }
 
@@ -586,7 +589,7 @@ public class WallHealth : MonoBehaviour
             {
                 if (transform.position.y > startPos.y)
                 {
-                    float y = Mathf.Clamp(transform.position.y, startPos.y, Mathf.Infinity);
+                    float y = Mathf.Clamp(transform.position.y, Mathf.NegativeInfinity, startPos.y);
                     transform.position = new Vector3(transform.position.x, y, transform.position.z);
                     rBody.isKinematic = true;
                     if (savedClaw != null)
@@ -597,6 +600,7 @@ public class WallHealth : MonoBehaviour
                         rBody.constraints = RigidbodyConstraints2D.FreezePositionY;
                         rBody.constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation;
                         grabbed = false;
+                        controller.walls[blockIndex].ready = true;
                     }
                 }
 
