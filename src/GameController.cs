@@ -130,13 +130,13 @@ public class GameController : MonoBehaviour
         if (up)
         {
             // Arrows start 15 units past the edge. up means spawned below and moving upward.
-            GameObject RamObj = Instantiate(arrow, new Vector3(xPos, -15, 0), Quaternion.Euler(0, 0, 90));
-            RamObj.GetComponent<Rock>().direction1 = new Vector2(0, 1);
+            GameObject ArrowObj = Instantiate(arrow, new Vector3(xPos, -15, 0), Quaternion.Euler(0, 0, 90));
+            ArrowObj.GetComponent<Rock>().direction1 = new Vector2(0, 1);
         }
         if (!up)
         {
-            GameObject RamObj = Instantiate(arrow, new Vector3(xPos, 15, 0), Quaternion.Euler(0, 0, -90));
-            RamObj.GetComponent<Rock>().direction1 = new Vector2(0, -1);
+            GameObject ArrowObj = Instantiate(arrow, new Vector3(xPos, 15, 0), Quaternion.Euler(0, 0, -90));
+            ArrowObj.GetComponent<Rock>().direction1 = new Vector2(0, -1);
         }
     }
 
@@ -144,13 +144,13 @@ public class GameController : MonoBehaviour
     {
         if (up)
         {
-            GameObject RamObj = Instantiate(iceArrow, new Vector3(xPos, -15, 0), Quaternion.Euler(0, 0, 90));
-            RamObj.GetComponent<Rock>().direction1 = new Vector2(0, 1);
+            GameObject ArrowObj = Instantiate(iceArrow, new Vector3(xPos, -15, 0), Quaternion.Euler(0, 0, 90));
+            ArrowObj.GetComponent<Rock>().direction1 = new Vector2(0, 1);
         }
         if (!up)
         {
-            GameObject RamObj = Instantiate(iceArrow, new Vector3(xPos, 15, 0), Quaternion.Euler(0, 0, -90));
-            RamObj.GetComponent<Rock>().direction1 = new Vector2(0, -1);
+            GameObject ArrowObj = Instantiate(iceArrow, new Vector3(xPos, 15, 0), Quaternion.Euler(0, 0, -90));
+            ArrowObj.GetComponent<Rock>().direction1 = new Vector2(0, -1);
         }
 
     }
@@ -159,13 +159,13 @@ public class GameController : MonoBehaviour
     {
         if (up)
         {
-            GameObject RamObj = Instantiate(fireArrow, new Vector3(xPos, -15, 0), Quaternion.Euler(0, 0, 90));
-            RamObj.GetComponent<Rock>().direction1 = new Vector2(0, 1);
+            GameObject ArrowObj = Instantiate(fireArrow, new Vector3(xPos, -15, 0), Quaternion.Euler(0, 0, 90));
+            ArrowObj.GetComponent<Rock>().direction1 = new Vector2(0, 1);
         }
         if (!up)
         {
-            GameObject RamObj = Instantiate(fireArrow, new Vector3(xPos, 15, 0), Quaternion.Euler(0, 0, -90));
-            RamObj.GetComponent<Rock>().direction1 = new Vector2(0, -1);
+            GameObject ArrowObj = Instantiate(fireArrow, new Vector3(xPos, 15, 0), Quaternion.Euler(0, 0, -90));
+            ArrowObj.GetComponent<Rock>().direction1 = new Vector2(0, -1);
         }
     }
 
@@ -192,13 +192,13 @@ public class GameController : MonoBehaviour
         if (left)
         {
             // Claws start farther out, at x = ±20, rotated toward their launch direction.
-            GameObject RamObj = Instantiate(claw, new Vector3(20, yPos, 0), Quaternion.Euler(0, 0, 180));
-            RamObj.GetComponent<Claw>().launchDir = new Vector2(-1, 0);
+            GameObject ClawObj = Instantiate(claw, new Vector3(20, yPos, 0), Quaternion.Euler(0, 0, 180));
+            ClawObj.GetComponent<Claw>().launchDir = new Vector2(-1, 0);
         }
         if (!left)
         {
-            GameObject RamObj = Instantiate(claw, new Vector3(-20, yPos, 0), Quaternion.Euler(0, 0, 0));
-            RamObj.GetComponent<Claw>().launchDir = new Vector2(1, 0);
+            GameObject ClawObj = Instantiate(claw, new Vector3(-20, yPos, 0), Quaternion.Euler(0, 0, 0));
+            ClawObj.GetComponent<Claw>().launchDir = new Vector2(1, 0);
         }
     }
 
