@@ -31,14 +31,6 @@ public static class Program
     // What the screen would show: score, castle health and broken blocks.
     static void Report(Scene scene)
     {
-        int broken = 0;
-        foreach (WallHealth block in scene.blocks)
-        {
-            if (block.repairUI.activeSelf)
-            {
-                broken++;
-            }
-        }
-        Console.WriteLine("t=" + Time.time.ToString("0") + "s  score " + scene.score.text + "  castle health " + scene.healthBar.health.ToString("0.0") + "  broken blocks " + broken);
+        Console.WriteLine("t=" + Time.time.ToString("0") + "s  score " + scene.score.text + "  castle health " + scene.healthBar.health.ToString("0.0") + "  broken blocks " + scene.Broken());
     }
 }

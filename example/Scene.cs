@@ -32,6 +32,12 @@ public class Scene
     public GameObject waterTub;
     public GameObject firepit;
 
+    // The blocks that show their repair bar, as the screen would.
+    public int Broken()
+    {
+        return System.Array.FindAll(blocks, block => block.repairUI.activeSelf).Length;
+    }
+
     public static Scene Build()
     {
         Scene scene = new Scene();

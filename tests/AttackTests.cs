@@ -104,7 +104,7 @@ public class AttackTests
         Play.Key(KeyCode.Q);
         BatteringRam ram = Play.All<BatteringRam>()[1];
         Rigidbody2D body = ram.GetComponent<Rigidbody2D>();
-        float seat = block.transform.position.x, farthest = -15, closest = -15;
+        float seat = block.transform.position.x, farthest = -15;
         bool backedOff = false;
         for (int i = 0; i < 500 && block.transform.position.x == seat; i++)
         {
@@ -123,7 +123,7 @@ public class AttackTests
         Assert.Equal(seat, block.transform.position.x);
         Assert.False(block.images.activeSelf);
         Assert.True(block.repairUI.activeSelf);
-        Assert.Equal(Play.Broken(scene), scene.healthBar.deadCount);
+        Assert.Equal(scene.Broken(), scene.healthBar.deadCount);
     }
 
     [Fact]
@@ -140,6 +140,6 @@ public class AttackTests
         Assert.True(Play.Until(() => claw == null, 5));
         Assert.Equal(-6.5f, block.transform.position.x);
         Assert.True(block.repairUI.activeSelf);
-        Assert.Equal(Play.Broken(scene), scene.healthBar.deadCount);
+        Assert.Equal(scene.Broken(), scene.healthBar.deadCount);
     }
 }

@@ -82,9 +82,4 @@ public static class Play
         }
         return found;
     }
-
-    public static int Broken(Scene scene)
-    {
-        return Array.FindAll(scene.blocks, block => block.repairUI.activeSelf).Length;
-    }
 }

@@ -95,7 +95,7 @@ public class WallTests
     {
         Scene scene = Play.Start();
         Play.Key(KeyCode.Q);
-        Assert.True(Play.Until(() => Play.Broken(scene) == 2, 10));
+        Assert.True(Play.Until(() => scene.Broken() == 2, 10));
         Assert.Equal(2, scene.healthBar.deadCount);
         float health = scene.healthBar.health;
         Play.Seconds(1);
